@@ -16,6 +16,8 @@ public class ReferanceHandler : MonoBehaviour {
     public GameObject BombExplode;
     public GameObject FireballExplode;
 
+    public GameObject Lightning;
+
     public Sprite EditorEmpty;
 
     public Sprite[] Balls;
