@@ -93,7 +93,7 @@ effect.HitTiles(hit, () =>
 Console.WriteLine($"4. bolts sent: {UnityEngine.Object.FindObjectsOfType<Lightning>().Length}, to {string.Join(", ", hit.Select(t => $"({t.GetX()},{t.GetY()})"))}");
 while (!finished)
 {
-    UnityEngine.Engine.Step(FrameTime);
+    Engine.Step(FrameTime);
 }
 Console.WriteLine($"4. effect hidden: {!effect.gameObject.activeSelf}");
 
@@ -113,7 +113,7 @@ float[] lastX = Scene.Clouds.Select(c => c.transform.localPosition.x).ToArray();
 int[] direction = new int[Scene.Clouds.Length];
 for (int frame = 0; frame < 10; frame++)
 {
-    UnityEngine.Engine.Step(1);
+    Engine.Step(1);
     for (int i = 0; i < Scene.Clouds.Length; i++)
     {
         float x = Scene.Clouds[i].transform.localPosition.x;
@@ -140,6 +140,6 @@ static void RunFrames(float seconds)
 {
     for (float time = 0; time < seconds; time += FrameTime)
     {
-        UnityEngine.Engine.Step(FrameTime);
+        Engine.Step(FrameTime);
     }
 }
