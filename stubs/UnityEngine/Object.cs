@@ -135,7 +135,7 @@ namespace UnityEngine
                 copy.Attach(component.Copy());
             }
             copy.transform.children = new List<Transform>();
-            copy.transform.parentTransform = parent;
+            copy.transform.parent = parent;
             if (parent != null)
             {
                 parent.children.Add(copy.transform);
@@ -195,14 +195,13 @@ namespace UnityEngine
     /// </summary>
     public class Transform : Component
     {
-        internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 localEulerAngles { get; set; }
 
-        public Transform parent { get { return parentTransform; } }
+        public Transform parent { get; internal set; }
 
         public Vector3 position
         {
@@ -226,8 +225,8 @@ namespace UnityEngine
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             Vector3 world = position;
-            parentTransform?.children.Remove(this);
-            parentTransform = parent;
+            this.parent?.children.Remove(this);
+            this.parent = parent;
             parent?.children.Add(this);
             if (worldPositionStays)
             {
