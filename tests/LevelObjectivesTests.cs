@@ -71,6 +71,16 @@ public class LevelObjectivesTests : SceneTest
     }
 
     [Fact]
+    public void APieceMatchingTwoGoalsCountsBothAndFliesToTheFirst()
+    {
+        // Jelly x3 in slot 1, jelly x2 in slot 2.
+        objectives.Init(new List<ObjectiveData> { Goal(CollectJelly, 2), Goal(CollectJelly, 3) });
+
+        Assert.Equal(new Vector3(-1, 8, 0), objectives.OnPlayobjectDestroyed(Piece(TileCollectable, None)));
+        Assert.Equal(new[] { "2", "1" }, objectives.ObjectivesTextsUI.Skip(1).Take(2).Select(t => t.text));
+    }
+
+    [Fact]
     public void GoalPiecesAreAskedForAtTheirSlotsWhileTheGoalsCanCreateThem()
     {
         // Keys KeyGreen x2 and KeyBlue x2, one box.

@@ -364,13 +364,13 @@ namespace BlockBlast
                 // also read as no match.
                 if (Vector3.Distance(Vector3.zero, currentPos) > 0.01f)
                 {
-                    // Skips goals already past zero so extra pieces do not fly to a finished goal.
-                    if (AnalizedObjectives[i].CurrentCount >= 0)
+                    // Skips goals already past zero so extra pieces do not fly to a finished goal; the
+                    // first goal left keeps the position.
+                    if (AnalizedObjectives[i].CurrentCount >= 0 && Vector3.Distance(Vector3.zero, pos) <= 0.01f)
                     {
                         pos = currentPos;
                     
                         Finger.SetActive(false);
-                        break;
                     }
                 }
             }
