@@ -35,7 +35,7 @@ public class LevelObjectivesTests : SceneTest
     [Fact]
     public void BringDownExplanationStaysHiddenOnceABringDownLevelWasWon()
     {
-        PlayerPrefs.SetInt("winBringd", 1);
+        PlayerPrefs.SetInt(Keys.WinBringDown, 1);
         objectives.Init(new List<ObjectiveData> { Goal(BringDown, 1) });
         Frames(40);
 

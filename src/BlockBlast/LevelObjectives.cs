@@ -204,9 +204,9 @@ namespace BlockBlast
         {
             // The hint finger is shown only on the first run; the stored flag keeps it hidden
             // after that.
-            if (PlayerPrefs.GetInt("objfinger") != 1)
+            if (PlayerPrefs.GetInt(Keys.ShowObjectivesFinger) != 1)
             {
-                PlayerPrefs.SetInt("objfinger", 1);
+                PlayerPrefs.SetInt(Keys.ShowObjectivesFinger, 1);
                 Finger.SetActive(true);
             }
         }
@@ -478,7 +478,7 @@ namespace BlockBlast
 
             if(HaveBringDown)
             {
-                if (PlayerPrefs.GetInt("winBringd") != 1)
+                if (PlayerPrefs.GetInt(Keys.WinBringDown) != 1)
                 {
                     // Delayed by a second; the stored flag keeps the explanation from showing once
                     // set.
