@@ -80,7 +80,7 @@ public class ReferanceHandler : MonoBehaviour {
             }
         }
         // No free object was found, so a new one is created and tracked under the same prefab key.
-        GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+        GameObject obj = GameObject.Instantiate(prefab);
         Pool[prefab].Add(obj);
         return obj;
     }
