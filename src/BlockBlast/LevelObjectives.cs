@@ -247,8 +247,7 @@ namespace BlockBlast
 
             // Destroyed lowers the count and created raises it; unbalanced calls can leave it
             // negative.
-            int add = destroyed ? -1 : 1;
-            MissionKeysExists[subType] += add;
+            MissionKeysExists[subType] += destroyed ? -1 : 1;
         }
 
 
@@ -568,7 +567,6 @@ namespace BlockBlast
 
                     // The total is split evenly between colours with integer division, e.g. 10
                     // over 3 colours gives 3 each and the remaining 1 is dropped.
-                    int divide = objectives[i].TotalCount;
                     for (int j = 0; j < objectives[i].TotalTypes; j++)
                     {
                         // Asking for more colours than exist quietly makes fewer goals.
@@ -583,7 +581,7 @@ namespace BlockBlast
                         newObj.ObjectiveType = GameHandler.LevelObjective.CollectColor;
                         newObj.mainType = PlayObject.PlayObjectType.Normal;
                         newObj.subType = sub[j];
-                        newObj.TotalCount = divide / objectives[i].TotalTypes;
+                        newObj.TotalCount = objectives[i].TotalCount / objectives[i].TotalTypes;
                         newObjectives.Add(newObj);
                     }
                 }
@@ -598,7 +596,6 @@ namespace BlockBlast
                         subSub[s] = (PlayObject.PlayObjectColor)bringdown[s];
                     }
 
-                    int divide = objectives[i].TotalCount;
                     for (int j = 0; j < objectives[i].TotalTypes; j++)
                     {
                         if (j >= subSub.Length)
@@ -611,7 +608,7 @@ namespace BlockBlast
                         newObj.ObjectiveType = GameHandler.LevelObjective.BringDown;
                         newObj.mainType = PlayObject.PlayObjectType.MissionKey;
                         newObj.subType = subSub[j];
-                        newObj.TotalCount = divide / objectives[i].TotalTypes;
+                        newObj.TotalCount = objectives[i].TotalCount / objectives[i].TotalTypes;
                         newObjectives.Add(newObj);
                     }
                 }
