@@ -590,15 +590,15 @@ namespace BlockBlast
                     // Key colours use 3 values starting at 7, rotated by level.
                     int[] bringdown = GetIntsByLevel(3,level,7);
 
-                    PlayObject.PlayObjectColor[] subSub = new PlayObject.PlayObjectColor[bringdown.Length];
+                    PlayObject.PlayObjectColor[] keyColors = new PlayObject.PlayObjectColor[bringdown.Length];
                     for (int s = 0; s < bringdown.Length; s++)
                     {
-                        subSub[s] = (PlayObject.PlayObjectColor)bringdown[s];
+                        keyColors[s] = (PlayObject.PlayObjectColor)bringdown[s];
                     }
 
                     for (int j = 0; j < objectives[i].TotalTypes; j++)
                     {
-                        if (j >= subSub.Length)
+                        if (j >= keyColors.Length)
                         {
                             continue;
                         }
@@ -607,7 +607,7 @@ namespace BlockBlast
                         newObj.IsOn = true;
                         newObj.ObjectiveType = GameHandler.LevelObjective.BringDown;
                         newObj.mainType = PlayObject.PlayObjectType.MissionKey;
-                        newObj.subType = subSub[j];
+                        newObj.subType = keyColors[j];
                         newObj.TotalCount = objectives[i].TotalCount / objectives[i].TotalTypes;
                         newObjectives.Add(newObj);
                     }
