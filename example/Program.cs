@@ -1,5 +1,5 @@
 // The start: does the engine's part for one level. It builds the scene, runs frames, presses the
-// buttons and prints, a line a step, what each job did.
+// buttons and prints, a line a step, what each step did.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,7 +2,7 @@ using BlockBlast;
 using UnityEngine;
 using Xunit;
 
-public class SceneJobsTests : SceneTest
+public class PoolMenuAndStoreTests : SceneTest
 {
     [Fact]
     public void PoolHandsAReleasedObjectOutAgainAndNeverAnActiveOne()
