@@ -1,5 +1,5 @@
 // The start: does the engine's part for one level. It builds the scene, runs frames, presses the
-// buttons and prints, a line a step, what each step did.
+// buttons and prints what each step did, a line a step.
 using System;
 using System.Collections.Generic;
 using System.IO;
